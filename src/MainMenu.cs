@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.IO;
-using Uniject;
 using Prime31;
 
 /// <summary>
