@@ -46,9 +46,7 @@ public class UIButtonColor : MonoBehaviour
 	public enum State
 	{
 		Normal,
-		Hover,
-		Pressed,
-		Disabled
+		Pressed
 	}
 
 	public State state;

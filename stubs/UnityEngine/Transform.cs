@@ -61,12 +61,10 @@ namespace UnityEngine
 			return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
 		}
 
+		// About the world's axes.
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
-			if (relativeTo == Space.World)
-				rotation = Quaternion.Euler(eulers) * rotation;
-			else
-				localRotation = localRotation * Quaternion.Euler(eulers);
+			rotation = Quaternion.Euler(eulers) * rotation;
 		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
