@@ -87,7 +87,7 @@ namespace UnityEngine
 				frame++;
 				Time.deltaTime = deltaTime;
 				Time.time += deltaTime;
-				List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+				List<MonoBehaviour> live = Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
 				live.ForEach(Awake);
 				foreach (MonoBehaviour b in live)
 					if (Runs(b) && !b.started)
