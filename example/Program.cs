@@ -7,7 +7,6 @@ using UnityEngine;
 
 Player.Reset();
 Scenes.Register();
-Player.LinkSdcard();
 Player.Load("Loader");
 Player.Step(3);
 foreach (string word in Scenes.Words)

@@ -16,12 +16,13 @@ public class AtlasSwitchController : MonoBehaviour
 		// Folder and file use the language enum name, for example
 		// GUI/iOceanAR_Text/French/iOceanAR_French.
 		ReplacementAtlas = Resources.Load("GUI/iOceanAR_Text/" + Application.systemLanguage + "/" + AtlasName + "_" +(Application.systemLanguage),typeof(UIAtlas)) as UIAtlas;
-		// Only a found language atlas replaces ReferenceAtlas, which must be set beforehand.
+		// A found language atlas, else the English one, replaces ReferenceAtlas, which must be set
+		// beforehand.
 		if (ReplacementAtlas != null){
 			ReferenceAtlas.replacement = ReplacementAtlas;
 		}else{
-			ReplacementAtlas = Resources.Load("GUI/iOceanAR_Text/English/" + AtlasName + "_" +(Application.systemLanguage),typeof(UIAtlas)) as UIAtlas;
-	
+			ReplacementAtlas = Resources.Load("GUI/iOceanAR_Text/English/" + AtlasName + "_English",typeof(UIAtlas)) as UIAtlas;
+			ReferenceAtlas.replacement = ReplacementAtlas;
 		}
 	}
 	

@@ -6,7 +6,11 @@ public class DontDestroyCam : MonoBehaviour
 {
     void Awake ()
 	{
-        // Unlike dontDestroyLoader, no duplicate check is made here.
         DontDestroyOnLoad(gameObject);
+        // As in dontDestroyLoader, a later scene's copy sees two cameras and destroys itself.
+        if (FindObjectsOfType(GetType()).Length > 1)
+        {
+            Destroy (gameObject);
+        }
     }
 }

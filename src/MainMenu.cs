@@ -200,9 +200,9 @@ public class MainMenu : MonoBehaviour {
 		
 		//if we have an internet connection we load the website form the address above.
 
-		else if(websiteAddressText != null)
+		else if(!string.IsNullOrEmpty(websiteAddressText))
 		{
-			// The fixed address below is used only when this text is null.
+			// The fixed address below is used only when this text is empty.
 			Application.OpenURL(websiteAddressText);
 
 
@@ -224,9 +224,9 @@ public class MainMenu : MonoBehaviour {
 		//wait for the end of frame
 		yield return new WaitForEndOfFrame();
 
-        if (!Directory.Exists("/mnt/sdcard/fennelor/"))
+        if (!Directory.Exists("/sdcard/fennelor/"))
         {
-			Directory.CreateDirectory("/mnt//sdcard/fennelor/");
+			Directory.CreateDirectory("/sdcard/fennelor/");
         }
 
         //Play the loader graphic from above when in this function

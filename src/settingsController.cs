@@ -114,11 +114,13 @@ public class settingsController : MonoBehaviour {
 		// are not zero-padded.
 		filename = string.Format("{0}_{1:dd-MM-yy_HH.mm.s}.png", "iOceanAR", System.DateTime.Now);
 		yield return new WaitForEndOfFrame();
-		// The loader fades out either way. Only a failed save shows the alert.
+		// The dialog hides and the loader fades out either way. Only a failed save shows the alert.
 		if (Prime31.EtceteraAndroid.saveImageToGallery(imagePath, filename)) {
+			Prime31.EtceteraAndroid.hideProgressDialog();
 			_loaderBox.GetComponent<TweenAlpha>().PlayReverse();
 			_loaderWheel.GetComponent<TweenAlpha>().PlayReverse();
 		} else {
+			Prime31.EtceteraAndroid.hideProgressDialog();
 			Prime31.EtceteraAndroid.showAlert(attentionText, errorText, dismissText);
 			_loaderBox.GetComponent<TweenAlpha>().PlayReverse();
 			_loaderWheel.GetComponent<TweenAlpha>().PlayReverse();

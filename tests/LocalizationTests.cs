@@ -23,8 +23,8 @@ namespace Tests
 
 		[Theory]
 		[InlineData(SystemLanguage.English, "iOceanAR_English")]
-		[InlineData(SystemLanguage.French, null)]
-		public void The_language_atlas_replaces_the_reference_when_it_exists(SystemLanguage language, string replacement)
+		[InlineData(SystemLanguage.French, "iOceanAR_English")]
+		public void The_language_atlas_else_the_English_one_replaces_the_reference(SystemLanguage language, string replacement)
 		{
 			Application.systemLanguage = language;
 			UIAtlas reference = null;

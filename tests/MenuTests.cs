@@ -51,8 +51,11 @@ namespace Tests
 		[Fact]
 		public void Try_saves_the_marker_to_external_storage_and_the_gallery()
 		{
-			Player.LinkSdcard();
-			File.Delete("/sdcard/fennelor/marker.png");
+			// A device whose two storage roots differ: /sdcard is no link to /mnt/sdcard.
+			if (new DirectoryInfo("/sdcard").LinkTarget != null)
+				File.Delete("/sdcard");
+			if (Directory.Exists("/sdcard/fennelor"))
+				Directory.Delete("/sdcard/fennelor", true);
 			Player.Build(Scenes.MainMenu);
 			Player.Step();
 			Find<MainMenu>("MainMenu").OnTry();
@@ -62,7 +65,7 @@ namespace Tests
 			Player.Step(60);
 			Assert.Equal(0, loader.alpha);
 			Assert.Equal(1, Find<UISprite>("MarkersSaved").alpha);
-			Assert.Equal(File.ReadAllBytes(Path.Combine(Application.dataPath, "StreamingAssets", "marker.png")), File.ReadAllBytes("/mnt/sdcard/fennelor/marker.png"));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(Application.dataPath, "StreamingAssets", "marker.png")), File.ReadAllBytes("/sdcard/fennelor/marker.png"));
 			string[] gallery = Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Gallery"));
 			Assert.Matches(@"^marker_\d\d-\d\d-\d\d_\d\d\.\d\d\.\d\d?\.png$", Path.GetFileName(Assert.Single(gallery)));
 		}
@@ -146,7 +149,11 @@ namespace Tests
 		[Fact]
 		public void The_camera_and_the_first_loader_survive_a_load()
 		{
-			Player.Scene("Second", () => new GameObject("Loader2").AddComponent<dontDestroyLoader>());
+			Player.Scene("Second", () =>
+			{
+				new GameObject("Loader2").AddComponent<dontDestroyLoader>();
+				new GameObject("ARCamera2").AddComponent<DontDestroyCam>();
+			});
 			Player.Build(() =>
 			{
 				new GameObject("ARCamera").AddComponent<DontDestroyCam>();
@@ -158,6 +165,7 @@ namespace Tests
 			Assert.NotNull(GameObject.Find("ARCamera"));
 			Assert.NotNull(GameObject.Find("Loader"));
 			Assert.Null(GameObject.Find("Loader2"));
+			Assert.Null(GameObject.Find("ARCamera2"));
 			Assert.Null(GameObject.Find("Other"));
 		}
 

@@ -129,6 +129,7 @@ namespace Tests
 			Assert.True(Find<UISprite>("LoaderBox").alpha > 0);
 			Player.Step(100);
 			Assert.Equal(0, Find<UISprite>("LoaderBox").alpha);
+			Assert.Null(EtceteraAndroid.progressDialog);
 			string gallery = Path.Combine(Application.persistentDataPath, "Gallery");
 			if (shot)
 				Assert.Matches(@"^iOceanAR_\d\d-\d\d-\d\d_\d\d\.\d\d\.\d\d?\.png$", Path.GetFileName(Assert.Single(Directory.GetFiles(gallery))));

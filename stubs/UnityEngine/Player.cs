@@ -72,14 +72,6 @@ namespace UnityEngine
 				Build(build);
 		}
 
-		// The device's part: on a phone /sdcard is /mnt/sdcard.
-		public static void LinkSdcard()
-		{
-			Directory.CreateDirectory("/mnt/sdcard");
-			if (!Directory.Exists("/sdcard"))
-				File.CreateSymbolicLink("/sdcard", "/mnt/sdcard");
-		}
-
 		public static void Step(int frames = 1, float deltaTime = 1f / 60)
 		{
 			for (int i = 0; i < frames; i++)
