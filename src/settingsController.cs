@@ -103,7 +103,6 @@ public class settingsController : MonoBehaviour {
 
 	IEnumerator OnDiskClicked() {
 
-		string DocumentsPath = Application.persistentDataPath;
 		yield return new WaitForSeconds(1);
 		Prime31.EtceteraAndroid.showProgressDialog(activityText, waitText);
 		_loaderBox.GetComponent<TweenAlpha>().PlayForward();

@@ -93,8 +93,7 @@ public class walkController : MonoBehaviour {
 		if (isWalking)
 		{
 			
-			Vector3 horizontalVelocity = controller.velocity;
-			horizontalVelocity = new Vector3(controller.velocity.x, 0.0f, controller.velocity.z);
+			Vector3 horizontalVelocity = new Vector3(controller.velocity.x, 0.0f, controller.velocity.z);
 			horizontalSpeed = horizontalVelocity.magnitude;
 			currentSpeed = GetSpeed();
 			
