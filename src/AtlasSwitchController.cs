@@ -15,7 +15,7 @@ public class AtlasSwitchController : MonoBehaviour
 		CurrentCountry = PlayerPrefs.GetString("CountryCode");
 		// Folder and file use the language enum name, for example
 		// GUI/iOceanAR_Text/French/iOceanAR_French.
-		ReplacementAtlas = Resources.Load("GUI/iOceanAR_Text/" + Application.systemLanguage + "/" + AtlasName + "_" +(Application.systemLanguage),typeof(UIAtlas)) as UIAtlas;
+		ReplacementAtlas = Resources.Load("GUI/iOceanAR_Text/" + Application.systemLanguage + "/" + AtlasName + "_" + Application.systemLanguage,typeof(UIAtlas)) as UIAtlas;
 		// A found language atlas, else the English one, replaces ReferenceAtlas, which must be set
 		// beforehand.
 		if (ReplacementAtlas != null){

@@ -56,7 +56,7 @@ public class LanguageManager : MonoBehaviour {
 			// Lookup order is language and country, then the language's Default folder, then
 			// English Default. The last is read without a check, so English/Default must hold
 			// every word.
-			_tempValue = Resources.Load(("Text/" + Application.systemLanguage + "/"   + currentCountry + "/"  +  temp.word)) as TextAsset;
+			_tempValue = Resources.Load("Text/" + Application.systemLanguage + "/"   + currentCountry + "/"  +  temp.word) as TextAsset;
 
 
 		if(_tempValue != null)
@@ -71,7 +71,7 @@ public class LanguageManager : MonoBehaviour {
 
 			else
 			{
-				_tempValue = Resources.Load(("Text/" + Application.systemLanguage + "/" + "Default/"  +  temp.word)) as TextAsset;
+				_tempValue = Resources.Load("Text/" + Application.systemLanguage + "/" + "Default/"  +  temp.word) as TextAsset;
 				if (_tempValue !=null)
 				{
 					_loadString = _tempValue.text;

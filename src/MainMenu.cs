@@ -100,7 +100,7 @@ public class MainMenu : MonoBehaviour {
 				else
 				{
 					
-					sprite.spriteName = (sprite.gameObject.name) + "_" + "English";
+					sprite.spriteName = sprite.gameObject.name + "_" + "English";
 				}
 				
 			}

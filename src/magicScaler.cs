@@ -23,7 +23,7 @@ public class magicScaler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		mainDistance = Vector3.Distance(gameObject.transform.position, centerScene.transform.position);
+		mainDistance = Vector3.Distance(gameObject.transform.position, centerScene.position);
 		// Scale is 0.9 divided by 1.5 times the distance, clamped to 1 to 4. For example, distance
 		// 2 gives 0.9/3 = 0.3.
 		float clampedDistance = Mathf.Clamp(mainDistance*1.5f, 1.0f, 4.0f);
