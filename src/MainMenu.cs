@@ -76,7 +76,7 @@ public class MainMenu : MonoBehaviour {
 	//In Start we call to see if we have an internet connection.
 	void Start () 
 	{
-		//Getting the current counrty from the PlayerPref "currentCountry"
+		//Getting the current country from the PlayerPref "CountryCode"
 
 		Debug.Log("Current Country is: " + PlayerPrefs.GetString("CountryCode"));
 		// The request starts here so it can finish while the menu is shown. checkConnections only
